@@ -1,0 +1,63 @@
+using System.Windows.Media;
+namespace FastMapDotNet
+{
+	internal class MapSegment
+	{
+		public double Distance
+		{
+			get;
+			set;
+		}
+		public double Radius
+		{
+			get;
+			set;
+		}
+		/// <summary>
+		/// Bearing in radians from degrees, minutes and seconds; 30° 30' 0" gives 30.5° ≈ 0.5323
+		/// rad.
+		/// </summary>
+		public double Direction
+		{
+			get
+			{
+				double degrees = (double)this.Degrees + (double)this.Minutes / 60.0 + (double)this.Seconds / 3600.0;
+				return degrees * 3.1415926535897931 / 180.0;
+			}
+		}
+		public int Degrees
+		{
+			get;
+			set;
+		}
+		public int Minutes
+		{
+			get;
+			set;
+		}
+		public int Seconds
+		{
+			get;
+			set;
+		}
+		public SweepDirection RotateDirection
+		{
+			get;
+			set;
+		}
+		public int Line
+		{
+			get;
+			set;
+		}
+		public MapPen Pen
+		{
+			get;
+			set;
+		}
+		public MapSegment()
+		{
+			this.Pen = new MapPen();
+		}
+	}
+}
