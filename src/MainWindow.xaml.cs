@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -52,10 +53,19 @@ namespace FastMapDotNet
 			if (result.GetValueOrDefault() && result.HasValue)
 			{
 				string fileName = openFileDialog.FileName;
-				this.filePathTextBlock.Text = fileName;
+				MapFile mapFile;
 				// A file that is too short for its stored count makes the import throw here,
-				// before any view state changes.
-				MapFile mapFile = ImportFromFile.importFromLotFile(fileName);
+				// before any view state changes; it is reported and the current map stays.
+				try
+				{
+					mapFile = ImportFromFile.importFromLotFile(fileName);
+				}
+				catch (Exception ex) when (ex is ArgumentException || ex is IndexOutOfRangeException)
+				{
+					MessageBox.Show(this, "The file " + fileName + " is truncated or not a valid .lot file.", "Open", MessageBoxButton.OK, MessageBoxImage.Error);
+					return;
+				}
+				this.filePathTextBlock.Text = fileName;
 				this.segmentView.ItemsSource = mapFile.Segments;
 				this.mapCanvas.Map = mapFile;
 				this.mapCanvas.reset();
