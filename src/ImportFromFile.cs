@@ -24,7 +24,7 @@ namespace FastMapDotNet
 				double angle = BitConverter.ToDouble(bytes, offset);
 				// The file stores the bearing in radians; it is split into whole degrees, minutes
 				// and seconds with truncation, so fractional seconds are dropped.
-				angle = angle * 180.0 / 3.1415926535897931;
+				angle = angle * 180.0 / Math.PI;
 				mapSegment.Degrees = (int)angle;
 				angle = (angle - (double)mapSegment.Degrees) * 60.0;
 				mapSegment.Minutes = (int)angle;

@@ -22,7 +22,7 @@ namespace FastMapDotNet
 			get
 			{
 				double degrees = (double)this.Degrees + (double)this.Minutes / 60.0 + (double)this.Seconds / 3600.0;
-				return degrees * 3.1415926535897931 / 180.0;
+				return degrees * System.Math.PI / 180.0;
 			}
 		}
 		public int Degrees

@@ -29,7 +29,7 @@ namespace FastMapDotNet.Util
 			get;
 			set;
 		}
-		private double scale = 0.25;
+		private double scale = MapCanvas.SCALE_DEFAULT;
 		public MapCanvas()
 		{
 			base.ClipToBounds = true;
@@ -115,9 +115,9 @@ namespace FastMapDotNet.Util
 		}
 		public void reset()
 		{
-			this.scale = 0.25;
-			this.translateX = 0.0;
-			this.translateY = 0.0;
+			this.scale = MapCanvas.SCALE_DEFAULT;
+			this.translateX = MapCanvas.TRANSLATE_X_DEFAULT;
+			this.translateY = MapCanvas.TRANSLATE_Y_DEFAULT;
 		}
 		public void updateMap()
 		{
