@@ -26,9 +26,9 @@ namespace FastMapDotNet
 				// and seconds with truncation, so fractional seconds are dropped.
 				angle = angle * 180.0 / Math.PI;
 				mapSegment.Degrees = (int)angle;
-				angle = (angle - (double)mapSegment.Degrees) * 60.0;
+				angle = (angle - mapSegment.Degrees) * 60.0;
 				mapSegment.Minutes = (int)angle;
-				angle = (angle - (double)mapSegment.Minutes) * 60.0;
+				angle = (angle - mapSegment.Minutes) * 60.0;
 				mapSegment.Seconds = (int)angle;
 				mapSegment.Distance = BitConverter.ToDouble(bytes, offset + 8);
 				mapSegment.RotateDirection = (bytes[offset + 16] == 0) ? SweepDirection.Clockwise : SweepDirection.Counterclockwise;
@@ -37,7 +37,7 @@ namespace FastMapDotNet
 				// The high nibble of the pen byte picks the colour and the low nibble is kept as
 				// Line.
 				mapSegment.Pen = ImportFromFile.asBrush(penByte >> 4 & 15);
-				mapSegment.Line = (int)(penByte & 15);
+				mapSegment.Line = penByte & 15;
 				mapFile.Segments.Add(mapSegment);
 			}
 			return mapFile;

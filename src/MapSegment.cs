@@ -21,7 +21,7 @@ namespace FastMapDotNet
 		{
 			get
 			{
-				double degrees = (double)this.Degrees + (double)this.Minutes / 60.0 + (double)this.Seconds / 3600.0;
+				double degrees = this.Degrees + this.Minutes / 60.0 + this.Seconds / 3600.0;
 				return degrees * System.Math.PI / 180.0;
 			}
 		}

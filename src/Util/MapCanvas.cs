@@ -79,7 +79,7 @@ namespace FastMapDotNet.Util
 			}
 			// e.Delta / 120 is integer division, so partial notches from fine-grained wheels add
 			// nothing; each full notch changes scale by 0.05, never going below 0.01.
-			this.scale = System.Math.Max(0.01, this.scale + 0.05 * (double)(e.Delta / 120));
+			this.scale = System.Math.Max(0.01, this.scale + 0.05 * (e.Delta / 120));
 			this.updateMap();
 		}
 		private void MapCanvas_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -172,8 +172,8 @@ namespace FastMapDotNet.Util
 			}
 			// With an empty segment list this divides by zero and the centre becomes NaN; there
 			// are then no paths to draw.
-			center.X = center.X / (double)this.Map.Segments.Count;
-			center.Y = center.Y / (double)this.Map.Segments.Count;
+			center.X = center.X / this.Map.Segments.Count;
+			center.Y = center.Y / this.Map.Segments.Count;
 			{
 				Transform transform = this.createMapTransform(center);
 				transform.Transform(center);
