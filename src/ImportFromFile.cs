@@ -36,15 +36,15 @@ namespace FastMapDotNet
 				byte penByte = bytes[offset + 26];
 				// The high nibble of the pen byte picks the colour and the low nibble is kept as
 				// Line.
-				mapSegment.Pen = ImportFromFile.asBrush(penByte >> 4 & 15);
+				mapSegment.Pen = ImportFromFile.asPen(penByte >> 4 & 15);
 				mapSegment.Line = penByte & 15;
 				mapFile.Segments.Add(mapSegment);
 			}
 			return mapFile;
 		}
-		private static MapPen asBrush(int p)
+		private static MapPen asPen(int colourCode)
 		{
-			switch (p)
+			switch (colourCode)
 			{
 			case 0:
 				return new MapPen(Brushes.White, "White");

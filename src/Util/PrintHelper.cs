@@ -19,12 +19,12 @@ namespace FastMapDotNet.Util
 					// Capabilities come from the default queue and ticket; the dialog is never
 					// shown, so no printer choice is offered.
 					PrintCapabilities printCapabilities = printDialog.PrintQueue.GetPrintCapabilities(printDialog.PrintTicket);
-					string text = "memorystream://data.xps";
-					System.Uri packageUri = new System.Uri(text);
+					string packageUriString = "memorystream://data.xps";
+					System.Uri packageUri = new System.Uri(packageUriString);
 					// The package is registered under this URI so the XPS document can resolve its
 					// parts from the memory stream; it is removed once the preview closes.
 					PackageStore.AddPackage(packageUri, package);
-					XpsDocument xpsDocument = new XpsDocument(package, CompressionOption.Maximum, text);
+					XpsDocument xpsDocument = new XpsDocument(package, CompressionOption.Maximum, packageUriString);
 					System.Windows.Xps.XpsDocumentWriter xpsDocumentWriter = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
 					// The layout must be fitted to the page before Write, which captures the
 					// visual as it stands.
