@@ -11,9 +11,7 @@ namespace FastMapDotNet
 		{
 			MapFile mapFile = new MapFile();
 			byte[] bytes = File.ReadAllBytes(filename);
-			// The decoded header text is not used; the segment count is a little-endian Int32 at
-			// offset 4.
-			System.Text.Encoding.ASCII.GetString(bytes, 0, 3);
+			// The header is not read beyond the segment count, a little-endian Int32 at offset 4.
 			int count = BitConverter.ToInt32(bytes, 4);
 			for (int i = 0; i < count; i++)
 			{

@@ -159,7 +159,6 @@ namespace FastMapDotNet.Util
 					arcSegment.RotationAngle = 0.0;
 					arcSegment.IsStroked = true;
 					arcSegment.SweepDirection = segment.RotateDirection;
-					arcSegment.IsStroked = true;
 					pathFigure.Segments.Add(arcSegment);
 				}
 				else
@@ -174,14 +173,11 @@ namespace FastMapDotNet.Util
 			// are then no paths to draw.
 			center.X = center.X / this.Map.Segments.Count;
 			center.Y = center.Y / this.Map.Segments.Count;
+			Transform transform = this.createMapTransform(center);
+			foreach (Path shape in paths)
 			{
-				Transform transform = this.createMapTransform(center);
-				transform.Transform(center);
-				foreach (Path shape in paths)
-				{
-					shape.RenderTransform = transform;
-					this.Children.Add(shape);
-				}
+				shape.RenderTransform = transform;
+				this.Children.Add(shape);
 			}
 		}
 		private Transform createMapTransform(System.Windows.Point center)
