@@ -50,7 +50,7 @@ namespace FastMapDotNet
 			bool? result = openFileDialog.ShowDialog();
 			// Only a confirmed dialog loads a file; cancel or close leaves the current map
 			// untouched.
-			if (result.GetValueOrDefault() && result.HasValue)
+			if (result == true)
 			{
 				string fileName = openFileDialog.FileName;
 				MapFile mapFile;

@@ -33,7 +33,7 @@ namespace FastMapDotNet
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			return obj != null && base.GetType() == obj.GetType() && this.Description.Equals((obj as MapPen).Description);
+			return obj != null && this.GetType() == obj.GetType() && this.Description.Equals((obj as MapPen).Description);
 		}
 		public override int GetHashCode()
 		{

@@ -11,7 +11,7 @@ namespace FastMapDotNet
 		{
 			this.InitializeComponent();
 			// DocumentViewer binds its Document to this DataContext.
-			base.DataContext = document;
+			this.DataContext = document;
 		}
 	}
 }

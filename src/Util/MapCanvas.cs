@@ -32,7 +32,7 @@ namespace FastMapDotNet.Util
 		private double scale = MapCanvas.SCALE_DEFAULT;
 		public MapCanvas()
 		{
-			base.ClipToBounds = true;
+			this.ClipToBounds = true;
 			this.Background = Brushes.Transparent;
 			this.MouseLeftButtonDown += new MouseButtonEventHandler(this.MapCanvas_MouseLeftButtonDown);
 			this.MouseLeftButtonUp += new MouseButtonEventHandler(this.MapCanvas_MouseLeftButtonUp);
